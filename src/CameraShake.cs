@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CameraShake : MonoBehaviour
+{
+    // Called by name from CamTarget when the blast camera takes over.
+    void DisableMe()
+    {
+        enabled = false;
+    }
+}
