@@ -39,7 +39,7 @@ public class CameraMovement : MonoBehaviour {
     /// </summary>
     IEnumerator ChangeCamAfterWaitForSec(float WaitForSec)
     {
-        int random = UnityEngine.Random.Range(CamViewsPoints.Count-1, 0);
+        int random = UnityEngine.Random.Range(0, CamViewsPoints.Count-1);
         yield return new WaitForSeconds(WaitForSec);
         ChangeCamViewPosition(random);
         StartCoroutine(ChangeCamAfterWaitForSec(3f));

@@ -168,8 +168,12 @@ public class GameManager : MonoBehaviour
 
         
 
-        // Activates the level object at the saved SelectedLevel index; it must be within the
-        // Levels array. Other levels are not deactivated here.
+        // Activates the level object at the saved SelectedLevel index; past the last level, after
+        // its win, play starts again from the first. Other levels are not deactivated here.
+        if (PlayerPrefs.GetInt(GameDataBase.SelectedLevel) >= Levels.Length)
+        {
+            PlayerPrefs.SetInt(GameDataBase.SelectedLevel, 0);
+        }
         Levels[PlayerPrefs.GetInt(GameDataBase.SelectedLevel)].SetActive(true);
 
         UpdateSoundButton();
@@ -232,6 +236,8 @@ public class GameManager : MonoBehaviour
         ObjectivePanel.SetActive(true);
         PausePanel.SetActive(false);
         GameOverPanel.SetActive(false);
+        GameOverPanel.transform.GetChild(0).gameObject.SetActive(false);
+        GameOverPanel.transform.GetChild(1).gameObject.SetActive(false);
         // Only shows an ad once AdsCounter is 1.
         ShowAds();
         int Temp = PlayerPrefs.GetInt(GameDataBase.SelectedLevel);

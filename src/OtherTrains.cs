@@ -16,7 +16,8 @@ public class OtherTrains : MonoBehaviour {
     {
          if (Move)
          {
-             this.transform.Translate(CurrentSpeed * Time.deltaTime, 0, 0);
+             // One step of the 0.01 s repeat, which can run several times a frame.
+             this.transform.Translate(CurrentSpeed * 0.01f, 0, 0);
 
 
              float distance = Vector3.Distance(transform.position, signallights.transform.position);

@@ -79,6 +79,17 @@ public class JobTests
         Assert.Equal(0, PlayerPrefs.GetInt(GameDataBase.SelectedLevel));
         Assert.True(Play.Shown("ObjectivePanel"));
         Assert.False(Play.Shown("GameOverPanel"));
+
+        Play.Fresh();
+        Play.Do("click Btn_Start", "hit Pillar0", "wait 7.3", "click Btn_Restart_LevelFail");
+        Play.Win(0);
+        Assert.True(Play.Shown("GameOverPanel"));
+        Assert.False(Play.Shown("LevelFailPanel"));
+
+        Play.Fresh(() => PlayerPrefs.SetInt(GameDataBase.SelectedLevel, 15));
+        Play.Win(15);
+        Play.Do("wait 5", "click Btn_Next");
+        Assert.True(Play.Shown("Level0") && Play.Shown("ObjectivePanel"));
     }
 
     [Fact]
