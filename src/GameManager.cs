@@ -240,8 +240,7 @@ public class GameManager : MonoBehaviour
         GameOverPanel.transform.GetChild(1).gameObject.SetActive(false);
         // Only shows an ad once AdsCounter is 1.
         ShowAds();
-        int Temp = PlayerPrefs.GetInt(GameDataBase.SelectedLevel);
-        LevelObjectiveText.text = GameDataBase.Level_Objective[Temp];
+        LevelObjectiveText.text = GameDataBase.Level_Objective[PlayerPrefs.GetInt(GameDataBase.SelectedLevel)];
         Hide_These_On_Other_Panels(false);
     }
 
@@ -270,8 +269,7 @@ public class GameManager : MonoBehaviour
         
         CoinsLevelWinText.text = GameDataBase.ThisMissionWinsCoins.ToString();
         PlayerPrefs.SetInt(GameDataBase.CoinsCurrency, PlayerPrefs.GetInt(GameDataBase.CoinsCurrency) + GameDataBase.ThisMissionWinsCoins);
-        int Temp = PlayerPrefs.GetInt(GameDataBase.SelectedLevel);
-        LevelWinText.text = GameDataBase.Level_WinText[Temp];
+        LevelWinText.text = GameDataBase.Level_WinText[PlayerPrefs.GetInt(GameDataBase.SelectedLevel)];
     }
 
     /// <summary>
